@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no logic; both Unity callbacks are empty.
+/// </summary>
+public class chaipi : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}
