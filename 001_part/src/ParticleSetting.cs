@@ -1,6 +1,13 @@
 [System.Serializable]
 public partial class ParticleSetting : UnityEngine.MonoBehaviour
 {
+    public float LightIntensityMult;
+    public float LifeTime;
+    public UnityEngine.Vector3 PositionOffset;
+    public bool RandomRotation;
+    public UnityEngine.GameObject SpawnEnd;
+    private float timetemp;
+
     public ParticleSetting()
     {
         LightIntensityMult = -0.5f;

@@ -1,6 +1,18 @@
 [System.Serializable]
 public partial class movementHeli : UnityEngine.MonoBehaviour
 {
+    private bool pA;
+    private bool pB;
+    private bool pC;
+    private bool pD;
+    public float smooth;
+    public float speed;
+    public UnityEngine.GameObject pointa;
+    public UnityEngine.GameObject pointb;
+    public UnityEngine.GameObject pointc;
+    public UnityEngine.GameObject pointd;
+    public UnityEngine.GameObject blood;
+
     public movementHeli()
     {
         pA = true;

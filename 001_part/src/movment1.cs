@@ -1,6 +1,16 @@
 [System.Serializable]
 public partial class movment1 : UnityEngine.MonoBehaviour
 {
+    private bool pA;
+    private bool pB;
+    private bool pC;
+    private bool pD;
+    public float smooth;
+    private UnityEngine.GameObject pointa;
+    private UnityEngine.GameObject pointb;
+    private UnityEngine.GameObject pointc;
+    private UnityEngine.GameObject pointd;
+
     public movment1()
     {
         pA = true;
