@@ -24,4 +24,20 @@ public abstract class GameTest : IDisposable
 	protected static GUIManager Gui => GUIManager.Instance;
 
 	protected static GameManager.MainStates State => GameManager.Instance.mainstate;
+
+	/// <summary>As the player: the splash, the menu, then the mission's button.</summary>
+	protected static void OpenMission(int level)
+	{
+		Host.Load(0);
+		Host.Run(3.2f);
+		typeof(LevelManager).GetMethod("Level" + level).Invoke(LevelManager.Instance, null);
+		Host.Run(0.2f);
+	}
+
+	/// <summary>The player looks at the named object and fires.</summary>
+	protected static void ShootAt(string name)
+	{
+		Camera.main.transform.LookAt(GameObject.Find(name).transform.position);
+		Gui.onShoot();
+	}
 }
