@@ -103,9 +103,9 @@ public static class Scenes
 		Set(ai, "pointk", Child(null, name + " pointk", k));
 	}
 
-	static void Set(object script, string field, object value) => script.GetType().GetField(field).SetValue(script, value);
+	public static void Set(object script, string field, object value) => script.GetType().GetField(field).SetValue(script, value);
 
-	static GameObject Child(GameObject parent, string name, Vector3 position)
+	public static GameObject Child(GameObject parent, string name, Vector3 position)
 	{
 		var child = new GameObject(name);
 		if (parent != null) child.transform.parent = parent.transform;

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using static Scenes;
 
 public class DefenceTests : GameTest
 {
@@ -55,16 +56,6 @@ public class DefenceTests : GameTest
 		Set(script, "energy", 100f);
 		for (int k = 0; k < 5; k++) Set(script, "path" + (k + 1), paths[k]);
 		return root;
-	}
-
-	static void Set(object script, string field, object value) => script.GetType().GetField(field).SetValue(script, value);
-
-	static GameObject Child(GameObject parent, string name, Vector3 at)
-	{
-		var child = new GameObject(name);
-		if (parent != null) child.transform.parent = parent.transform;
-		child.transform.position = at;
-		return child;
 	}
 
 	static GameObject Ball(GameObject parent, string name, Vector3 at, float radius, bool trigger = false)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scenes;
 
 /// <summary>Movers and effects (jobs F1 to F4), built into the menu scene that holds the canvas.</summary>
 public class MoverTests : GameTest
@@ -19,8 +20,6 @@ public class MoverTests : GameTest
 
 	static Component Add(GameObject to, Type script) =>
 		(Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(script).Invoke(to, null);
-
-	static void Set(object script, string field, object value) => script.GetType().GetField(field).SetValue(script, value);
 
 	/// <summary>A mover at (-6, 0, 0) and its route 1 (0, 6), 2 (6, 6), 3 (6, 0), 4 (0, 0); the points
 	/// it comes within 1 of on x and z during 10 s, in order.</summary>
