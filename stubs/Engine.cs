@@ -17,7 +17,9 @@ namespace UnityEngine
 		internal static int prefabDepth;
 
 		internal static double time;
-		internal static float deltaTime, timeScale = 1f, step = 1f / 30f;
+		internal static float deltaTime, timeScale = 1f;
+		/// <summary>Seconds of game time a frame lasts at time scale 1.</summary>
+		internal const float Step = 1f / 30f;
 
 		internal static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
 		internal static int loadedLevel;
@@ -212,7 +214,7 @@ namespace UnityEngine
 		/// <summary>One frame: Starts, Updates, due Invokes, triggers, due Destroys, a pending load.</summary>
 		internal static void Frame()
 		{
-			deltaTime = step * timeScale;
+			deltaTime = Step * timeScale;
 			time += deltaTime;
 			keysDown.UnionWith(pressed);
 			pressed.Clear();

@@ -5,9 +5,6 @@ using UnityEngine;
 
 public static class Host
 {
-	/// <summary>Seconds of game time a frame lasts at time scale 1.</summary>
-	public static float Step { get => Engine.step; set => Engine.step = value; }
-
 	/// <summary>True once Application.Quit has been called.</summary>
 	public static bool Quit => Engine.quit;
 
@@ -42,6 +39,6 @@ public static class Host
 
 	public static void Run(float seconds)
 	{
-		for (int i = (int)Math.Round(seconds / Engine.step); i > 0 && !Engine.quit; i--) Engine.Frame();
+		for (int i = (int)Math.Round(seconds / Engine.Step); i > 0 && !Engine.quit; i--) Engine.Frame();
 	}
 }

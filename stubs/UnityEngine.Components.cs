@@ -58,9 +58,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public float distance { get; internal set; }
-		public Vector3 point { get; internal set; }
-		public Transform transform => collider.transform;
 	}
 
 	public static class Physics
@@ -80,7 +77,7 @@ namespace UnityEngine
 				float t = along - (float)Math.Sqrt(r2 - off2);
 				if (t < 0f || t >= best) continue;
 				best = t;
-				hitInfo = new RaycastHit { collider = col, distance = t, point = origin + d * t };
+				hitInfo = new RaycastHit { collider = col };
 			}
 			return hitInfo.collider != null;
 		}

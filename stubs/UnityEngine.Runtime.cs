@@ -57,7 +57,7 @@ namespace UnityEngine
 		public const int NeverSleep = -1;
 	}
 
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 
 	public static class Input
 	{
