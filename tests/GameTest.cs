@@ -25,11 +25,17 @@ public abstract class GameTest : IDisposable
 
 	protected static GameManager.MainStates State => GameManager.Instance.mainstate;
 
-	/// <summary>As the player: the splash, the menu, then the mission's button.</summary>
-	protected static void OpenMission(int level)
+	/// <summary>As the player: the splash, then the menu.</summary>
+	protected static void OpenMenu()
 	{
 		Host.Load(0);
 		Host.Run(3.2f);
+	}
+
+	/// <summary>As the player: the menu, then the mission's button.</summary>
+	protected static void OpenMission(int level)
+	{
+		OpenMenu();
 		typeof(LevelManager).GetMethod("Level" + level).Invoke(LevelManager.Instance, null);
 		Host.Run(0.2f);
 	}

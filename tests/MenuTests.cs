@@ -6,12 +6,6 @@ using S = GameManager.MainStates;
 
 public class MenuTests : GameTest
 {
-	static void ToMenu()
-	{
-		Host.Load(0);
-		Host.Run(3.2f);
-	}
-
 	static GameObject Part(string field) => (GameObject)typeof(GUIManager).GetField(field).GetValue(Gui);
 
 	static string Text(string field) => ((UnityEngine.UI.Text)typeof(GUIManager).GetField(field).GetValue(Gui)).text;
@@ -26,7 +20,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void CanvasIsCopiedOnceAndOutlivesSceneLoads()
 	{
-		ToMenu();
+		OpenMenu();
 		GameObject canvas = Gui.gameObject;
 		Assert.True(Gui.mainMenuObject.activeSelf && Gui.MenuObj.activeSelf);
 		LevelManager.Instance.Level1();
@@ -73,7 +67,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void EachMissionButtonLoadsItsMissionInGame()
 	{
-		ToMenu();
+		OpenMenu();
 		Gui.OnGameLevels();
 		Host.Frame();
 		Assert.Equal(S.MISSION, State);
@@ -94,7 +88,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void DisableLoadingHidesLoadingAndShopMessages()
 	{
-		ToMenu();
+		OpenMenu();
 		string[] parts = { "Loading", "notpurchasedModern", "DeltaFail", "VictorSuccess" };
 		foreach (string part in parts) Part(part).SetActive(true);
 		LevelManager.Instance.DisableLoading();
@@ -105,7 +99,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void HowToPlayAndControlOptions()
 	{
-		ToMenu();
+		OpenMenu();
 		Gui.OnHowToPlay();
 		Host.Frame();
 		Assert.Equal(S.HOWTOPLAY, State);
@@ -136,7 +130,7 @@ public class MenuTests : GameTest
 	public void WeaponsScreenHidesBoughtGunAndShowsCurrent(int gun)
 	{
 		string[] guns = { "", "Modern", "Delta", "Victor" };
-		ToMenu();
+		OpenMenu();
 		PlayerPrefs.SetInt(guns[gun] + "Lock", 1);
 		PlayerPrefs.SetInt("CurrentGun", gun);
 		Gui.onWeaponsScreen();
@@ -161,7 +155,7 @@ public class MenuTests : GameTest
 	public void BuyTakesThePriceOnlyWhenCoinsReachIt(string name, int coins, int gun)
 	{
 		bool enough = coins % 1000 == 0;
-		ToMenu();
+		OpenMenu();
 		Gui.onWeaponsScreen();
 		PlayerPrefs.SetInt("Totalcoins", 1);
 		ScoreManager.Instance.totalCoins = coins;
@@ -216,7 +210,7 @@ public class MenuTests : GameTest
 	[InlineData(S.MISSIONFAILED2, S.MISSIONFAILED2, 1)]
 	public void EscapeLeadsFromEachState(S from, S to, int scene)
 	{
-		ToMenu();
+		OpenMenu();
 		GameManager.Instance.mainstate = from;
 		Host.Press(KeyCode.Escape);
 		Host.Frame();
@@ -319,7 +313,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void AdsLinksAndShareWithTheClick()
 	{
-		ToMenu();
+		OpenMenu();
 		AudioSource click = SoundManager.Instance.s1[1];
 		Gui.AdsCall();
 		Gui.FreeCoinsAds();
@@ -337,7 +331,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void CoinsStartAt100AndChangeScoreIsSavedAsCoins()
 	{
-		ToMenu();
+		OpenMenu();
 		ScoreManager score = ScoreManager.Instance;
 		Assert.Equal(100, score.totalCoins);
 		score.addcoins(25);
@@ -354,7 +348,7 @@ public class MenuTests : GameTest
 	[InlineData(6, 6)]
 	public void BestKillsRisesOnlyWhenBeaten(int kills, int best)
 	{
-		ToMenu();
+		OpenMenu();
 		PlayerPrefs.SetInt("bestkills", 5);
 		ScoreManager.Instance.currentKills = kills;
 		ScoreManager.Instance.UpdateKills();
@@ -369,7 +363,7 @@ public class MenuTests : GameTest
 	[InlineData(6000, "100:00")]
 	public void TimeStringIsMinutesAndSeconds(int seconds, string text)
 	{
-		ToMenu();
+		OpenMenu();
 		Assert.Equal(text, ScoreManager.Instance.GetTimeString(seconds));
 	}
 }
