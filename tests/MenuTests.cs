@@ -205,9 +205,9 @@ public class MenuTests : GameTest
 	[InlineData(S.HOWTOPLAY, S.MENU, 0)]
 	[InlineData(S.OPTIONS, S.MENU, 0)]
 	[InlineData(S.MISSION, S.MENU, 0)]
-	[InlineData(S.MISSIONCOMPLETE, S.MISSIONCOMPLETE, 1)]
-	[InlineData(S.MISSIONFAILED, S.MISSIONFAILED, 1)]
-	[InlineData(S.MISSIONFAILED2, S.MISSIONFAILED2, 1)]
+	[InlineData(S.MISSIONCOMPLETE, S.MENU, 1)]
+	[InlineData(S.MISSIONFAILED, S.MENU, 1)]
+	[InlineData(S.MISSIONFAILED2, S.MENU, 1)]
 	public void EscapeLeadsFromEachState(S from, S to, int scene)
 	{
 		OpenMenu();
@@ -295,13 +295,20 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void QuitInGameStoresCoinsThenStartLevelAndQuit()
+	public void QuitInGameStoresCoinsAndShowsTheMenuThenStartLevelAndQuit()
 	{
 		OpenMission(1);
 		ScoreManager.Instance.addcoins(25);
-		Gui.OnQuitInGame();
+		Gui.what = 1;
+		Gui.GameOver();
 		Host.Frame();
+		Assert.True(Gui.missionFailedObject.activeSelf);
+		Gui.OnQuitInGame();
+		Host.Run(0.1f);
 		Assert.Equal("main menui", Application.loadedLevelName);
+		Assert.Equal(S.MENU, State);
+		Assert.True(Gui.mainMenuObject.activeSelf && Gui.MenuObj.activeSelf);
+		Assert.False(Gui.missionFailedObject.activeSelf || Gui.Missions.activeSelf);
 		Assert.Equal(125, PlayerPrefs.GetInt("Totalcoins"));
 		Gui.StartLevel();
 		Assert.Equal(S.GAME, State);

@@ -232,6 +232,7 @@ public class GUIManager : MonoBehaviour {
 	{
 		PlayerPrefs.SetInt ("Totalcoins", ScoreManager.Instance.totalCoins);
 		Application.LoadLevel ("main menui");
+		GameManager.Instance.mainstate = GameManager.MainStates.MENU;
 		Debug.Log ("Quit Call");
 
 	}
