@@ -112,6 +112,8 @@ public class MoverTests : GameTest
 
 		Assert.Equal(over ? 100 : 0, PlayerPrefs.GetInt("Totalcoins"));
 		Host.Run(0.5f);
+		Assert.Equal(over, GameManager.Instance.mainstate == GameManager.MainStates.MISSIONFAILED);
+		Assert.Equal(over, GUIManager.Instance.missionFailedObject.activeSelf);
 		Assert.DoesNotContain("an ad is shown", Output.ToString());
 		Host.Run(0.1f);
 		Assert.Equal(over, Output.ToString().Contains("an ad is shown"));

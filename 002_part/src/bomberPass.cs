@@ -19,6 +19,7 @@ public class bomberPass : MonoBehaviour
         // Matches the exact object name, so renaming that object stops the game over.
         if (col.gameObject.name == "BodyHIt 1")
         {
+            GUIManager.Instance.what = 1;
             GUIManager.Instance.GameOver();
         }
     }
