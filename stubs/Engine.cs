@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's player loop: the scene's objects, messages found by name,
-// Invoke, Destroy, Instantiate, triggers and scene loading. Written from standin.md and the
+// Invoke, Destroy, Instantiate, triggers and scene loading. Written from the
 // scripts' calls; not Unity's code. The host drives it through Host (stubs/Host.cs).
 using System;
 using System.Collections.Generic;
