@@ -169,6 +169,17 @@ public class EnemyTests : GameTest
 		Assert.Equal(playerEnergy, energymenager.Instance.playerenergy);
 	}
 
+	[Fact]
+	public void SlotEightWalksPathEight()
+	{
+		OpenMission(1);
+		EnemyAI enemy = Trooper(false, 10, Drop(0));
+		ZombiesGenerator.ZombieInstance.enemygeneratedforpoint = 8;
+		enemy.path8 = Points(new Vector3(0, 20, 15), new Vector3(5, 0, 15));
+		Host.Frame();
+		Assert.Equal(enemy.path8, enemy.points);
+	}
+
 	[Theory]
 	[InlineData("Enemy", 115, true)]
 	[InlineData("EnemyHead", 135, false)]

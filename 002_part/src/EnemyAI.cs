@@ -109,7 +109,7 @@ public class EnemyAI : MonoBehaviour {
         }
 		else if(enemygeneratedforpoint==8){
 			
-			points= new GameObject[path1.Length];
+			points= new GameObject[path8.Length];
 			for(int i =0;i<path8.Length ; i++)
 				points[i]=path8[i];
         }
