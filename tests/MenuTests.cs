@@ -342,8 +342,9 @@ public class MenuTests : GameTest
 		ScoreManager score = ScoreManager.Instance;
 		Assert.Equal(100, score.totalCoins);
 		score.addcoins(25);
-		score.minuscoins(-2);
+		score.minuscoins(2);
 		Assert.Equal(123, score.totalCoins);
+		Assert.Equal(123, PlayerPrefs.GetInt("Totalcoins"));
 		score.score = 7;
 		score.SaveScore();
 		Assert.Equal(7, PlayerPrefs.GetInt("coins"));

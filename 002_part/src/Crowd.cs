@@ -204,7 +204,7 @@ public class Crowd : MonoBehaviour
         walking();
         blood.SetActive(false);
         Debug.Log("reset call");
-        ScoreManager.Instance.minuscoins(-2);
+        ScoreManager.Instance.minuscoins(2);
         
     }
     public void BulletHit()

@@ -39,7 +39,7 @@ public class ScoreManager : MonoBehaviour {
     /// currentKills is strictly greater, so equal runs leave it unchanged.
     /// </summary>
     public void UpdateKills() {
-        int bestKills = PlayerPrefs.GetInt("bestkills", 0);
+        bestKills = PlayerPrefs.GetInt("bestkills", 0);
 
         if (currentKills > bestKills) {
             PlayerPrefs.SetInt("bestkills", currentKills);
@@ -88,13 +88,15 @@ public class ScoreManager : MonoBehaviour {
 
     public void minuscoins(int coins)
     {
-        totalCoins += coins;
+        totalCoins -= coins;
+        PlayerPrefs.SetInt("Totalcoins", totalCoins);
         PlayerPrefs.Save();
     }
 
     public void addcoins(int coins)
     {
         totalCoins += coins;
+        PlayerPrefs.SetInt("Totalcoins", totalCoins);
         PlayerPrefs.Save();
     }
 
