@@ -72,8 +72,10 @@ public class DefenceTests : GameTest
 	{
 		Field();
 		generator.Timestep = 1;
+		generator.transform.rotation = Quaternion.Euler(0, 90, 0);
 		Host.Run(9);
 		Assert.Equal(new[] { 0, 1, 2, 3, 4, 4, 3, 2 }, Zombies.Select(z => Array.FindIndex(paths, p => p[0] == z.points[0])));
+		Assert.All(GameObject.FindGameObjectsWithTag("Enemy"), z => Assert.Equal(90, z.transform.eulerAngles.y, 2));
 		Host.Run(5);
 		Assert.Equal(8, Zombies.Length);
 		Assert.Equal(paths[0][1].transform.position, Zombies[0].transform.position);

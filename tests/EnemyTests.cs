@@ -81,6 +81,7 @@ public class EnemyTests : GameTest
 		{
 			TrooperGenerator generator = Child(null, "Generator", new Vector3(0, 0, -50)).AddComponent<TrooperGenerator>();
 			generator.Timestep = 0.1f;
+			generator.transform.rotation = Quaternion.Euler(0, 90, 0);
 			for (int wave = 1; wave <= 5; wave++)
 				Set(generator, "zombieswave" + wave, new[] { Host.Prefab(() => new GameObject("w" + wave) { tag = "w" + wave }) });
 		});
@@ -135,6 +136,7 @@ public class EnemyTests : GameTest
 		Assert.Equal(0, Count("w2"));
 		Host.Run(15.5f);
 		Assert.Equal(new[] { 5, 5, 6, 7 }, new[] { "w1", "w2", "w3", "w4" }.Select(Count));
+		Assert.All(GameObject.FindGameObjectsWithTag("w4"), trooper => Assert.Equal(90, trooper.transform.eulerAngles.y, 2));
 	}
 
 	[Theory]

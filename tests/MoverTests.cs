@@ -82,6 +82,7 @@ public class MoverTests : GameTest
 			var generator = Make("generator", 5, 9).AddComponent<bombergenerator>();
 			generator.Timestep = 1;
 			generator.bomber = bomber;
+			generator.transform.rotation = Quaternion.Euler(0, 90, 0);
 		});
 
 		Host.Run(1);
@@ -90,6 +91,7 @@ public class MoverTests : GameTest
 		GameObject[] copies = GameObject.FindGameObjectsWithTag("Bomber");
 		Assert.Equal(3, copies.Length);
 		Assert.All(copies, copy => Assert.Equal(new Vector3(5, 0, 9), copy.transform.position));
+		Assert.All(copies, copy => Assert.Equal(90, copy.transform.eulerAngles.y, 2));
 	}
 
 	[Theory]

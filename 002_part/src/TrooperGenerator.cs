@@ -70,7 +70,7 @@ public class TrooperGenerator : MonoBehaviour {
                 if (newHeliMovement.Instance.pF || newHeliMovement.Instance.pG || newHeliMovement.Instance.pA)
                 {
                     enemygeneratedforpoint = Random.Range(0, 7);
-                    Instantiate(zombieswave1[Random.Range(0,zombieswave1.Length)], transform.position, new Quaternion(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z, 0));
+                    Instantiate(zombieswave1[Random.Range(0,zombieswave1.Length)], transform.position, Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z));
                 }
             }
             if (waveNo == 2)
@@ -78,7 +78,7 @@ public class TrooperGenerator : MonoBehaviour {
                 if (newHeliMovement.Instance.pF || newHeliMovement.Instance.pG || newHeliMovement.Instance.pA)
                 {
                     enemygeneratedforpoint = Random.Range(0, 7);
-                    Instantiate(zombieswave2[Random.Range(0, zombieswave2.Length)], transform.position, new Quaternion(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z, 0));
+                    Instantiate(zombieswave2[Random.Range(0, zombieswave2.Length)], transform.position, Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z));
                 }
             }
             if (waveNo == 3)
@@ -87,7 +87,7 @@ public class TrooperGenerator : MonoBehaviour {
                 {
                    
                     enemygeneratedforpoint = Random.Range(0, 7);
-                    Instantiate(zombieswave3[Random.Range(0, zombieswave3.Length)], transform.position, new Quaternion(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z, 0));
+                    Instantiate(zombieswave3[Random.Range(0, zombieswave3.Length)], transform.position, Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z));
                 }
             }
             if (waveNo == 4)
@@ -96,7 +96,7 @@ public class TrooperGenerator : MonoBehaviour {
                 {
 
                     enemygeneratedforpoint = Random.Range(0, 7);
-                    Instantiate(zombieswave4[Random.Range(0, zombieswave4.Length)], transform.position, new Quaternion(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z, 0));
+                    Instantiate(zombieswave4[Random.Range(0, zombieswave4.Length)], transform.position, Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z));
                 }
             }
             if (waveNo >= 5)
@@ -105,7 +105,7 @@ public class TrooperGenerator : MonoBehaviour {
                 {
                     
                     enemygeneratedforpoint = Random.Range(0, 7);
-                    Instantiate(zombieswave5[Random.Range(0, zombieswave5.Length)], transform.position, new Quaternion(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z, 0));
+                    Instantiate(zombieswave5[Random.Range(0, zombieswave5.Length)], transform.position, Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z));
                 }
             }
             zombieCounter--;

@@ -64,7 +64,7 @@ using UnityEngine;
 							Debug.Log ("Point Indicated");
 							pointindicator [i] = true;
 							enemygeneratedforpoint = i;
-							Instantiate (shooter, transform.position, new Quaternion (transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z, 0));
+							Instantiate (shooter, transform.position, Quaternion.Euler (transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z));
 							counter = counter + 1;
 							break;
 						}	

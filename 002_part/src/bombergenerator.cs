@@ -15,7 +15,7 @@ public class bombergenerator : MonoBehaviour {
 		// Spawns one bomber every Timestep seconds, with no limit.
 		if (timer < 0) {
 			timer = Timestep;
-			Instantiate (bomber, transform.position, new Quaternion (transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z, 0));
+			Instantiate (bomber, transform.position, Quaternion.Euler (transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z));
 		} else {
 			timer -= Time.deltaTime;
 		}

@@ -57,7 +57,7 @@ public class shootergenerator : MonoBehaviour {
 				if (pointindicator [i] == false) {
 					pointindicator [i] = true;
 					enemygeneratedforpoint = i;
-					Instantiate (shooter, transform.position, new Quaternion (transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z, 0));
+					Instantiate (shooter, transform.position, Quaternion.Euler (transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z));
 					counter = counter + 1;
 					break;
 
