@@ -182,6 +182,9 @@ public class DefenceTests : GameTest
 		Host.Frame();
 		ShootAt("Head");
 		Assert.Equal(125, Coins);
+		ShootAt("Body");
+		ShootAt("Head");
+		Assert.Equal(125, Coins);
 		Host.Run(1.9f);
 		Assert.NotNull(GameObject.Find("blood"));
 		Host.Run(0.2f);

@@ -172,6 +172,22 @@ public class EnemyTests : GameTest
 	}
 
 	[Fact]
+	public void DeadTrooperShotAgainNeitherPaysNorFires()
+	{
+		OpenMission(1);
+		EnemyAI enemy = Trooper(false, 10, Drop(-10));
+		Host.Run(2.2f);
+		ShootAt("EnemyHead");
+		Host.Frame();
+		ShootAt("Enemy");
+		Camera.main.transform.LookAt(North);
+		Host.Run(1.1f);
+		Assert.Equal(125, ScoreManager.Instance.totalCoins);
+		Assert.False(enemy.sparks.activeSelf);
+		Assert.Equal(100, energymenager.Instance.playerenergy);
+	}
+
+	[Fact]
 	public void SlotEightWalksPathEight()
 	{
 		OpenMission(1);

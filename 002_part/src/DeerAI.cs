@@ -404,7 +404,7 @@ public class DeerAI : MonoBehaviour {
 	
 	public void walkingtrue()
 	{
-		
+		if (deadDeer) return;
 		iswalking= true;
 		anim.SetInteger ("DeerState", 1);
 		Debug.Log ("walking true");
@@ -412,6 +412,7 @@ public class DeerAI : MonoBehaviour {
 	
 	public void BulletHit()
 	{
+		if (deadDeer) return;
 		// A body hit removes 50, so a deer starting at 100 dies on the second hit. Other tags lose
 		// no health here.
 		if(this.gameObject.tag == "WildDeer")
@@ -452,6 +453,7 @@ public class DeerAI : MonoBehaviour {
 	
 	public void BulletHitHead()
 	{		
+		if (deadDeer) return;
 		Debug.Log ("Bullet Hit Head");
 		
 		// Removes 100, so a deer at full health dies in one head shot. That earns 25 coins here

@@ -119,6 +119,7 @@ public class EnemyAI : MonoBehaviour {
 
 
 	public void bodyhit(){
+        if (energy <= 0) return;
         if(currPt<=2){
 			energy-=100;
 		
@@ -145,7 +146,7 @@ public class EnemyAI : MonoBehaviour {
 
 
 	public void headshot(){
-      
+        if (energy <= 0) return;
         if(currPt<=2){
 			energy-=100;
 		

@@ -97,7 +97,7 @@ public class ParaTrooperAI : MonoBehaviour {
 	
 
 	public void bodyhit(){
-
+       if (energy <= 0) return;
        if(energy<=200)
        {
           energy -= 50;
@@ -137,7 +137,7 @@ public class ParaTrooperAI : MonoBehaviour {
     }
 
     public void headshot(){
-	
+        if (energy <= 0) return;
 
 		energy-=200;
          anim.SetInteger("ZombieAnim", 3);

@@ -419,6 +419,7 @@ public class RabbitAI : MonoBehaviour {
 		Destroy (gameObject);
 	}
 	public void walkingtrue(){
+		if (deadDeer) return;
 		iswalking = true;
 		anim.SetInteger ("RabbitState", 1);
 		Debug.Log ("walking true");
@@ -428,6 +429,7 @@ public class RabbitAI : MonoBehaviour {
 	/// starts a flight at speed 60; death then clears the movement flags.
 	/// </summary>
 	public void BulletHit() {
+		if (deadDeer) return;
 		Debug.Log ("Bullet Hit");
 		health -= 50;
 		anim.SetInteger ("RabbitState",2);
@@ -447,6 +449,7 @@ public class RabbitAI : MonoBehaviour {
 	/// awards another 250, for 500 per head kill.
 	/// </summary>
 	public void BulletHitHead() {
+		if (deadDeer) return;
 		Debug.Log ("Bullet Hit Head");
 		health -= 100;
 

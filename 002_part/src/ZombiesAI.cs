@@ -110,6 +110,7 @@ public class ZombiesAI : MonoBehaviour {
 
 	public void bodyhit()
 	{
+		if (energy <= 0f) return;
 		// Every branch takes 50 off and plays ZombieAnim 1, which StateChange puts back to 0 after
 		// 1.1 s.
 		if (energy <= 200f) {
@@ -164,7 +165,8 @@ public class ZombiesAI : MonoBehaviour {
 
 	public void headshot()
 	{
-		// Takes 200 and always pays 25 coins, whatever energy was left.
+		// Takes 200 and pays 25 coins, whatever energy was left; a dead zombie takes no more hits.
+		if (energy <= 0f) return;
 		energy -= 200f;
 		anim.SetInteger("ZombieAnim",3);
 		ScoreManager.Instance.addcoins(25);
