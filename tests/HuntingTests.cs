@@ -179,6 +179,19 @@ public class HuntingTests : GameTest
 	}
 
 	[Theory]
+	[InlineData("DeerHead")]
+	[InlineData("RabbitHead")]
+	public void ReplayedEarlierLevelKeepsTheLaterUnlocks(string last)
+	{
+		PlayerPrefs.SetInt("LockLevel", 5);
+		OpenMission(1);
+		foreach (string head in Heads.OrderBy(head => head == last)) ShootAt(head);
+		Host.Run(3.1f);
+		Assert.Equal(GameManager.MainStates.MISSIONCOMPLETE, State);
+		Assert.Equal(5, PlayerPrefs.GetInt("LockLevel"));
+	}
+
+	[Theory]
 	[InlineData("Deer")]
 	[InlineData("Rabbit")]
 	public void TimeOutMakesTheLastAnimalFleeAndFailsTheMissionThreeSecondsLater(string animal)

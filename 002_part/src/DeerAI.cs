@@ -552,7 +552,8 @@ public class DeerAI : MonoBehaviour {
 		GUIManager.Instance.LevelComplete ();
 		
 		// LockLevel is set to the loaded scene index. Only indices 2 to 10 write it, and other
-		// scenes leave it unchanged.
+		// scenes leave it unchanged. A replayed earlier level keeps the higher value already saved.
+		int lockLevel = PlayerPrefs.GetInt ("LockLevel", 1);
 		if (Application.loadedLevel == 2) 
 		{
 			PlayerPrefs.SetInt ("LockLevel", 2 );
@@ -604,6 +605,8 @@ public class DeerAI : MonoBehaviour {
 			GUIManager.Instance.unLock10.SetActive(false);
 			
 		}
+		if (lockLevel > PlayerPrefs.GetInt ("LockLevel", 1))
+			PlayerPrefs.SetInt ("LockLevel", lockLevel);
 		
 		
 		

@@ -539,7 +539,9 @@ public class RabbitAI : MonoBehaviour {
 
 		
 		// LockLevel is set to the loaded scene index for indices 2 to 10, and that index's lock
-		// overlay is hidden. Any other index stores nothing.
+		// overlay is hidden. Any other index stores nothing. A replayed earlier level keeps the
+		// higher value already saved.
+		int lockLevel = PlayerPrefs.GetInt("LockLevel", 1);
 		if (Application.loadedLevel == 2) {
 			PlayerPrefs.SetInt("LockLevel",2);
 			GUIManager.Instance.unLock2.SetActive(false);
@@ -576,6 +578,8 @@ public class RabbitAI : MonoBehaviour {
 			PlayerPrefs.SetInt("LockLevel",10);
 			GUIManager.Instance.unLock10.SetActive(false);
 		}
+		if (lockLevel > PlayerPrefs.GetInt("LockLevel", 1))
+			PlayerPrefs.SetInt("LockLevel", lockLevel);
 
 		// On every end screen the ad is shown 0.6 s after the GUI call.
 		Invoke ("AdsCall", 0.6f);
