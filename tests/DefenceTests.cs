@@ -125,6 +125,20 @@ public class DefenceTests : GameTest
 	}
 
 	[Fact]
+	public void SlowHelicopterLeavingDHoversThereOnlyOnce()
+	{
+		Field();
+		heli.speed = 15;
+		heli.timestep = 2;
+		heli.transform.position = heli.pointc.transform.position;
+		heli.pD = true;
+		Host.Run(3.2f);
+		Assert.InRange(Vector3.Distance(heli.pointd.transform.position, heli.transform.position), 0.9f, 1.1f);
+		Host.Run(0.8f);
+		Assert.True(Vector3.Distance(heli.pointd.transform.position, heli.transform.position) > 2);
+	}
+
+	[Fact]
 	public void ZombieAtTheBarrierDrainsItToOneGameOver()
 	{
 		Field(() =>

@@ -198,7 +198,7 @@ public class newHeliMovement : MonoBehaviour {
 
 				if (transform.position.z<= pointd.transform.position.z+1)
 				{
-					if (transform.position.z >= pointd.transform.position.z-1)
+					if (transform.position.z >= pointd.transform.position.z-1 && !pE)
 					{
 						pB = false;
 						pA = false;
@@ -243,7 +243,7 @@ public class newHeliMovement : MonoBehaviour {
 				if (transform.position.z<= pointf.transform.position.z+1)
 				{
 					
-					if (transform.position.z >= pointf.transform.position.z-1)
+					if (transform.position.z >= pointf.transform.position.z-1 && !pG)
 					{
 						pB = false;
 						pA = false;
