@@ -26,6 +26,7 @@ public class ShooterAI : MonoBehaviour {
     private int firestates;
 	private bool isshooting;
     private bool reacheddestination;
+    private bool deathcall = true;
 	public int enemygeneratedforpoint;
 	public int energy;
 	public GameObject left;
@@ -115,6 +116,7 @@ public class ShooterAI : MonoBehaviour {
 	}
 
 	public void dead(){
+		deathcall = false;
 		reacheddestination = true;
 
         sparks.SetActive(false);
@@ -196,7 +198,7 @@ public class ShooterAI : MonoBehaviour {
 			}
 		}
 
-		if (energy <= 0) {
+		if (energy <= 0 && deathcall) {
 			dead ();
 		}
 
