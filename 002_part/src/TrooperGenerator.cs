@@ -108,7 +108,8 @@ public class TrooperGenerator : MonoBehaviour {
                     Instantiate(zombieswave5[Random.Range(0, zombieswave5.Length)], transform.position, Quaternion.Euler(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z));
                 }
             }
-            zombieCounter--;
+            if (newHeliMovement.Instance.pF || newHeliMovement.Instance.pG || newHeliMovement.Instance.pA)
+                zombieCounter--;
             if (this.zombieCounter <= 0)
             {
                 this.UpdateWave();
