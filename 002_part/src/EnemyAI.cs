@@ -292,7 +292,7 @@ public class EnemyAI : MonoBehaviour {
 		crowd =GameObject.FindGameObjectsWithTag("crowd");
 
         timerr -= Time.deltaTime;
-        if (timerr < 1 && alert)
+        if (timerr < 1 && alert && isAlive)
         {
             for (int i = 0; i < crowd.Length; i++)
             {
