@@ -279,7 +279,7 @@ public class GUIManager : MonoBehaviour {
 		}
 		else
 		{
-			Debug.Log ("Mission"+Application.loadedLevel + 1);
+			Debug.Log ("Mission"+(Application.loadedLevel + 1));
 			Application.LoadLevel(Application.loadedLevel+1);
 			GameManager.Instance.mainstate = GameManager.MainStates.GAME;
 		}
