@@ -271,6 +271,9 @@ public class EnemyTests : GameTest
 		ShooterAI shooter = GameObject.Find("Shooter").GetComponent<ShooterAI>();
 		Assert.Equal(4, EnemState(shooter));
 		Assert.True(shooter.blood.activeSelf);
+		ShootAt("Shooter");
+		Host.Run(1.1f);
+		Assert.Equal(100, energymenager.Instance.playerenergy);
 		Host.Run(6);
 		Assert.True(shooter == null);
 		Assert.Equal(0, shootergenerator.shooterInstance.enemygeneratedforpoint);

@@ -77,6 +77,7 @@ public class ShooterAI : MonoBehaviour {
 	
 
 	public void bodyhit(){
+		if (energy <= 0) return;
 		energy-=50;
 		alertenemy ();
 
