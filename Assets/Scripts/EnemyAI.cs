@@ -304,9 +304,9 @@ public class EnemyAI : MonoBehaviour {
 
                         transform.LookAt(crowd[i].transform.position);
                     i = crowd.Length;
-                    c1.GetComponent<Crowd>().Running();
+                    c1.Running();
                     if (dis < 15 && isAlive)
-                        { c1.GetComponent<Crowd>().CrowdDead1();
+                        { c1.CrowdDead1();
                         c1.blood.SetActive(false);
                         }
 
@@ -323,7 +323,7 @@ public class EnemyAI : MonoBehaviour {
             {
                 Camera cam1 = FindObjectOfType<Camera>();
 
-                Vector2 ScreenTargetPosition = cam1.GetComponent<Camera>().WorldToScreenPoint(this.transform.position);
+                Vector2 ScreenTargetPosition = cam1.WorldToScreenPoint(this.transform.position);
 
                 if (Screen.width / 2 - ScreenTargetPosition.x > 0)
                 {

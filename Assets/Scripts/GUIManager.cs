@@ -631,7 +631,7 @@ public class GUIManager : MonoBehaviour {
 		if (GameManager.Instance.mainstate == GameManager.MainStates.GAME)
 		{
 
-			coins.text = string.Empty + ScoreManager.Instance.totalCoins.ToString ();
+			coins.text = ScoreManager.Instance.totalCoins.ToString ();
 		}
 
 		#region Android back

@@ -44,7 +44,7 @@ public partial class ParticleSetting : UnityEngine.MonoBehaviour
         // expiring frame.
         if (!(UnityEngine.Time.time <= timetemp + LifeTime))
         {
-            if ((bool) SpawnEnd)
+            if (SpawnEnd)
             {
                 UnityEngine.Object.Instantiate(SpawnEnd, this.transform.position, this.transform.rotation);
             }
@@ -54,6 +54,6 @@ public partial class ParticleSetting : UnityEngine.MonoBehaviour
 
         // With the default -0.5 per second and a 1 second life, intensity drops by about 0.5 in
         // total.
-        if ((bool) this.gameObject.GetComponent<UnityEngine.Light>()) this.GetComponent<UnityEngine.Light>().intensity = this.GetComponent<UnityEngine.Light>().intensity + LightIntensityMult * UnityEngine.Time.deltaTime;
+        if (this.gameObject.GetComponent<UnityEngine.Light>()) this.GetComponent<UnityEngine.Light>().intensity = this.GetComponent<UnityEngine.Light>().intensity + LightIntensityMult * UnityEngine.Time.deltaTime;
     }
 }

@@ -178,7 +178,7 @@ public class ShooterAI : MonoBehaviour {
 			if (shootingtimer <= 0) {
 				Camera cam1 = FindObjectOfType<Camera>();
 
-				 Vector2 ScreenTargetPosition = cam1.GetComponent<Camera>().WorldToScreenPoint(this.transform.position);
+				 Vector2 ScreenTargetPosition = cam1.WorldToScreenPoint(this.transform.position);
                 Debug.Log(" Point of [player on screen " + ScreenTargetPosition);
 
                 if (Screen.width/2  - ScreenTargetPosition.x > 0)

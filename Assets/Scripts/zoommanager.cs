@@ -53,7 +53,7 @@ public class zoommanager : MonoBehaviour {
 		if (Slider != null) {
 			// Value 0 falls in none of the bands in onvaluchaged, so at start no zoom call is
 			// made.
-			Slider.transform.GetComponent<Scrollbar> ().value = 0f;
+			Slider.value = 0f;
 		
 		}
 		player = GameObject.FindGameObjectWithTag ("Player");
