@@ -40,7 +40,7 @@ public class ParaTrooperAI : MonoBehaviour {
 
     public GameObject barrier;
 
-    SoldierHealth s1;
+    SoldierHealth soldier;
 
     void Start() {
         check = false;
@@ -244,7 +244,7 @@ public class ParaTrooperAI : MonoBehaviour {
                 {
                     check = false;
 
-                    s1 =shooters[i].GetComponent<SoldierHealth>();
+                    soldier =shooters[i].GetComponent<SoldierHealth>();
 
                     i = shooters.Length;
 
@@ -255,7 +255,7 @@ public class ParaTrooperAI : MonoBehaviour {
         }
         else
         {
-            if (s1 == null && move)
+            if (soldier == null && move)
             {
                 move1 = true;
                 movetowardsSoilder = false;
@@ -265,16 +265,16 @@ public class ParaTrooperAI : MonoBehaviour {
 
         if (movetowardsSoilder)
         {
-            transform.LookAt(s1.transform.position);
+            transform.LookAt(soldier.transform.position);
 
-            transform.position = Vector3.MoveTowards(transform.position, s1.transform.position, speed * Time.deltaTime);
+            transform.position = Vector3.MoveTowards(transform.position, soldier.transform.position, speed * Time.deltaTime);
 
-              dis1 = Vector3.Distance(s1.transform.position, gameObject.transform.position);
+              dis1 = Vector3.Distance(soldier.transform.position, gameObject.transform.position);
             if (dis1 <= 1.5)
             {
                 anim.SetInteger("ZombieAnim", 4);
                 move1 = false;
-                s1.transform.LookAt(gameObject.transform.position);
+                soldier.transform.LookAt(gameObject.transform.position);
                 movetowardsSoilder = false;
             }
         }
@@ -287,20 +287,20 @@ public class ParaTrooperAI : MonoBehaviour {
             }
         else if(move1==false)
         {
-            if (s1.Soldierenergy<0)
+            if (soldier.Soldierenergy<0)
             {
                   check = true;
                 move1 = true;
-                s1.anim.SetInteger("EnemState", 4);
-                s1.Invoke("destroygameobject", 1f);
-                s1.blood.SetActive(true);
-                s1.sparksGun.SetActive(false);
-                s1.sparks.SetActive(false);
-                s1.SoundShooting.SetActive(false);
+                soldier.anim.SetInteger("EnemState", 4);
+                soldier.Invoke("destroygameobject", 1f);
+                soldier.blood.SetActive(true);
+                soldier.sparksGun.SetActive(false);
+                soldier.sparks.SetActive(false);
+                soldier.SoundShooting.SetActive(false);
             }
             else
             {
-                s1.SoldierEnergy();
+                soldier.SoldierEnergy();
             }
         }
         else

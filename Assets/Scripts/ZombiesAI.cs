@@ -54,7 +54,7 @@ public class ZombiesAI : MonoBehaviour {
 
 	public GameObject barrier;
 
-	private SoldierHealth s1;
+	private SoldierHealth soldier;
 	// Use this for initialization
 	void Start () {
 		check = false;
@@ -259,19 +259,19 @@ public class ZombiesAI : MonoBehaviour {
 		
 
 		if (check) {
-			// The first soldier tagged "shooters" within 5 units becomes the target. Setting z to
+			// The first soldier tagged "shooters" within 5 units becomes the target. Setting i to
 			// the array length ends the loop.
-			GameObject[] bullets = GameObject.FindGameObjectsWithTag ("shooters");
-			for (int z = 0; z < bullets.Length; z++) {
-				dis = Vector3.Distance (bullets [z].transform.position, gameObject.transform.position);
+			GameObject[] shooters = GameObject.FindGameObjectsWithTag ("shooters");
+			for (int i = 0; i < shooters.Length; i++) {
+				dis = Vector3.Distance (shooters [i].transform.position, gameObject.transform.position);
 				if (dis < 5f) {
 					check = false;
-					s1 = bullets [z].GetComponent<SoldierHealth> ();
-					z = bullets.Length;
+					soldier = shooters [i].GetComponent<SoldierHealth> ();
+					i = shooters.Length;
 					movetowardsSoilder = true;
 				}
 			}
-		} else if (s1 == null) {
+		} else if (soldier == null) {
 			if (move) {
 				move1 = true;
 				movetowardsSoilder = false;
@@ -280,14 +280,14 @@ public class ZombiesAI : MonoBehaviour {
 		}
 
 		if (movetowardsSoilder) {
-			transform.LookAt (s1.transform.position);
-			transform.position = Vector3.MoveTowards (transform.position,s1.transform.position, speed * Time.deltaTime);
-			dis1 = Vector3.Distance (s1.transform.position, gameObject.transform.position);
+			transform.LookAt (soldier.transform.position);
+			transform.position = Vector3.MoveTowards (transform.position,soldier.transform.position, speed * Time.deltaTime);
+			dis1 = Vector3.Distance (soldier.transform.position, gameObject.transform.position);
 			// Within 1.5 units the zombie stops and attacks, and the soldier is turned to face it.
 			if (dis1 <= 1.5) {
 				anim.SetInteger ("ZombieAnim", 4);
 				move1 = false;
-				s1.transform.LookAt(gameObject.transform.position);
+				soldier.transform.LookAt(gameObject.transform.position);
 				movetowardsSoilder = false;
 
 			}
@@ -300,17 +300,17 @@ public class ZombiesAI : MonoBehaviour {
 		}
 		else if (!move1) {
 			// When the soldier dies, check is set so the next frame searches for a new target.
-			if (s1.Soldierenergy <0 ) {
+			if (soldier.Soldierenergy <0 ) {
 				check = true;
 				move1 = true;
-				s1.anim.SetInteger ("EnemState", 4);
-				s1.Invoke ("destroygameobject", 1f);
-				s1.blood.SetActive (true);
-				s1.sparksGun.SetActive (false);
-				s1.sparks.SetActive (false);
-				s1.SoundShooting.SetActive (false);
+				soldier.anim.SetInteger ("EnemState", 4);
+				soldier.Invoke ("destroygameobject", 1f);
+				soldier.blood.SetActive (true);
+				soldier.sparksGun.SetActive (false);
+				soldier.sparks.SetActive (false);
+				soldier.SoundShooting.SetActive (false);
 			} else {
-				s1.SoldierEnergy ();
+				soldier.SoldierEnergy ();
 			}
 		
 		}
