@@ -119,46 +119,46 @@ public class RabbitAI : MonoBehaviour {
 				anim.SetInteger ( "RabbitState", 2 );
 				if((pE)&&(!attack) ){
 					targetDir = pointe.transform.position ;
-					Quaternion newRotpd = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
-					transform.rotation = Quaternion.Slerp (transform.rotation, newRotpd, Time.deltaTime * smooth);
+					Quaternion lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+					transform.rotation = Quaternion.Slerp (transform.rotation, lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards (transform.position, pointe.transform.position, Time.deltaTime * speed);
 				}
 				if((pF)&&(!attack) ){
 					targetDir = pointf.transform.position ;
-					Quaternion newRotpd = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
-					transform.rotation = Quaternion.Slerp (transform.rotation, newRotpd, Time.deltaTime * smooth);
+					Quaternion lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+					transform.rotation = Quaternion.Slerp (transform.rotation, lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards (transform.position, pointf.transform.position, Time.deltaTime * speed);
 				}
 				if((pG)&&(!attack) ){
 					targetDir = pointg.transform.position ;
-					Quaternion newRotpd = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
-					transform.rotation = Quaternion.Slerp (transform.rotation, newRotpd, Time.deltaTime * smooth);
+					Quaternion lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+					transform.rotation = Quaternion.Slerp (transform.rotation, lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards (transform.position, pointg.transform.position, Time.deltaTime * speed);
 				}
 				if((pH)&&(!attack) ){
 					targetDir = pointh.transform.position ;
-					Quaternion newRotpd = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
-					transform.rotation = Quaternion.Slerp (transform.rotation, newRotpd, Time.deltaTime * smooth);
+					Quaternion lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+					transform.rotation = Quaternion.Slerp (transform.rotation, lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards (transform.position, pointh.transform.position, Time.deltaTime * speed);
 				}
 				if((pI)&&(!attack) ){
 					targetDir = pointi.transform.position ;
-					Quaternion newRotpd = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
-					transform.rotation = Quaternion.Slerp (transform.rotation, newRotpd, Time.deltaTime * smooth);
+					Quaternion lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+					transform.rotation = Quaternion.Slerp (transform.rotation, lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards (transform.position, pointi.transform.position, Time.deltaTime * speed);
 				}
 				if((pJ)&&(!attack) ){
 					targetDir = pointj.transform.position ;
-					Quaternion newRotpd = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
-					transform.rotation = Quaternion.Slerp (transform.rotation, newRotpd, Time.deltaTime * smooth);
+					Quaternion lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+					transform.rotation = Quaternion.Slerp (transform.rotation, lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards (transform.position, pointj.transform.position, Time.deltaTime * speed);
 				}
 				// K is followed only while attack is set. Reaching K clears every flag, which
 				// stops all flee movement.
 				if((pK)&&(attack) ){
 					targetDir = pointk.transform.position ;
-					Quaternion newRotpd = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
-					transform.rotation = Quaternion.Slerp (transform.rotation, newRotpd, Time.deltaTime * smooth);
+					Quaternion lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+					transform.rotation = Quaternion.Slerp (transform.rotation, lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards (transform.position, pointk.transform.position, Time.deltaTime * speed);
 				}
 
@@ -282,27 +282,27 @@ public class RabbitAI : MonoBehaviour {
 				if (pA) {
 
 					targetDir = pointa.transform.position;
-					Quaternion newRotpd = Quaternion.LookRotation(targetDir - transform.position, Vector3.up);
-					transform.rotation = Quaternion.Slerp(transform.rotation, newRotpd, Time.deltaTime * smooth);
+					Quaternion lookRotation = Quaternion.LookRotation(targetDir - transform.position, Vector3.up);
+					transform.rotation = Quaternion.Slerp(transform.rotation, lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards(transform.position, pointa.transform.position, Time.deltaTime * speed);
 				} else if (pB) {
 					//Check target position
 					targetDir = pointb.transform.position;
-					Quaternion newRotpd = Quaternion.LookRotation(targetDir - transform.position, Vector3.up);
-					transform.rotation = Quaternion.Slerp(transform.rotation, newRotpd, Time.deltaTime * smooth);
+					Quaternion lookRotation = Quaternion.LookRotation(targetDir - transform.position, Vector3.up);
+					transform.rotation = Quaternion.Slerp(transform.rotation, lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards(transform.position, pointb.transform.position, Time.deltaTime * speed);
 
 				} else if (pC) {
 					
 					targetDir = pointc.transform.position;
-					Quaternion newRotpd = Quaternion.LookRotation(targetDir - transform.position, Vector3.up);
-					transform.rotation = Quaternion.Slerp(transform.rotation, newRotpd, Time.deltaTime * smooth);
+					Quaternion lookRotation = Quaternion.LookRotation(targetDir - transform.position, Vector3.up);
+					transform.rotation = Quaternion.Slerp(transform.rotation, lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards(transform.position, pointc.transform.position, Time.deltaTime * speed);
 
 				} else if (pD) {
 					targetDir = pointd.transform.position;
-					Quaternion newRotpd = Quaternion.LookRotation(targetDir - transform.position, Vector3.up);
-					transform.rotation = Quaternion.Slerp(transform.rotation, newRotpd, Time.deltaTime * smooth);
+					Quaternion lookRotation = Quaternion.LookRotation(targetDir - transform.position, Vector3.up);
+					transform.rotation = Quaternion.Slerp(transform.rotation, lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards(transform.position, pointd.transform.position, Time.deltaTime * speed);
 				}
 				// On reaching A the next target becomes B and Timer pauses movement.
@@ -441,11 +441,11 @@ public class RabbitAI : MonoBehaviour {
 			iswalking = false;
 			pE = false;
 
-			DeerDead();
+			RabbitDead();
 		}
 	}
 	/// <summary>
-	/// A head hit takes 100, killing from full health. It awards 250 coins here, and DeerDead
+	/// A head hit takes 100, killing from full health. It awards 250 coins here, and RabbitDead
 	/// awards another 250, for 500 per head kill.
 	/// </summary>
 	public void BulletHitHead() {
@@ -463,7 +463,7 @@ public class RabbitAI : MonoBehaviour {
 			iswalking = false;
 			pE = false;
 
-			DeerDead();
+			RabbitDead();
 		}
 	}
 	void getWalkInvoke() {
@@ -474,7 +474,7 @@ public class RabbitAI : MonoBehaviour {
 	/// The deadDeer guard makes later hits on a dying animal add no coins and take no further
 	/// target off the count.
 	/// </summary>
-	public void DeerDead() {
+	public void RabbitDead() {
 
 		if (!deadDeer) {
 			deadDeer = true;
