@@ -27,17 +27,17 @@ public class BarrelExplosion : MonoBehaviour
         // Destroy waits 5 seconds so the barrel animation and explosion effect can play.
         Destroy(this.gameObject, 5f);
 
-        GameObject[] GameObjectArray = GameObject.FindGameObjectsWithTag("Enemy");
-        for (int i = 0; i < GameObjectArray.Length; i++)
+        GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+        for (int i = 0; i < enemies.Length; i++)
         {
             
-            Dist = Vector3.Distance(this.gameObject.transform.position, GameObjectArray[i].transform.position);
+            Dist = Vector3.Distance(this.gameObject.transform.position, enemies[i].transform.position);
             // Every enemy within 10 units is killed as a headshot; its ZombiesAI must be on it or
             // a child.
             if (Dist < 10)
             {
                 Debug.Log("zombie death on barrell explosion");
-                GameObjectArray[i].transform.GetComponentInChildren<ZombiesAI>().headshot();
+                enemies[i].transform.GetComponentInChildren<ZombiesAI>().headshot();
 
             }
         }

@@ -48,8 +48,8 @@ public class Crowd : MonoBehaviour
         {
             if (pE)
             {
-                Vector3 pointAPos = pointe.transform.position;
-                Quaternion rotation = Quaternion.LookRotation(pointAPos - transform.position, Vector3.up);
+                Vector3 pointEPos = pointe.transform.position;
+                Quaternion rotation = Quaternion.LookRotation(pointEPos - transform.position, Vector3.up);
                 // The turn eases in by smooth each second, while position moves at a constant
                 // speed units per second.
                 transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * smooth);

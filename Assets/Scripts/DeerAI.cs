@@ -105,13 +105,13 @@ public class DeerAI : MonoBehaviour {
 	void Update()
 	{
 		// The shown value is taken before this frame's decrement and never goes below 0.
-		int i = (int)gameTimer;
-		if (i <= 0) {
-			i = 0;		
+		int second = (int)gameTimer;
+		if (second <= 0) {
+			second = 0;		
 		}
 
 		gameTimer -= Time.deltaTime;
-		GUIManager.Instance.gameTimerTxt.text = i.ToString ();
+		GUIManager.Instance.gameTimerTxt.text = second.ToString ();
 
 
 

@@ -50,8 +50,8 @@ public class EnemyAI : MonoBehaviour {
 
     float dis;
 
-    Crowd c1;
-    float timerr;
+    Crowd crowdMember;
+    float crowdTimer;
     float timestep;
 
     void Start() {
@@ -291,8 +291,8 @@ public class EnemyAI : MonoBehaviour {
 
 		crowd =GameObject.FindGameObjectsWithTag("crowd");
 
-        timerr -= Time.deltaTime;
-        if (timerr < 1 && alert && isAlive)
+        crowdTimer -= Time.deltaTime;
+        if (crowdTimer < 1 && alert && isAlive)
         {
             for (int i = 0; i < crowd.Length; i++)
             {
@@ -300,17 +300,17 @@ public class EnemyAI : MonoBehaviour {
 
                     if (dis < 25f)
                     {
-                        c1 = crowd[i].GetComponent<Crowd>();
+                        crowdMember = crowd[i].GetComponent<Crowd>();
 
                         transform.LookAt(crowd[i].transform.position);
                     i = crowd.Length;
-                    c1.Running();
+                    crowdMember.Running();
                     if (dis < 15 && isAlive)
-                        { c1.CrowdDead1();
-                        c1.blood.SetActive(false);
+                        { crowdMember.CrowdDead1();
+                        crowdMember.blood.SetActive(false);
                         }
 
-                        timerr = 2;
+                        crowdTimer = 2;
                    }
             }
 

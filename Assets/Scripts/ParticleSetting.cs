@@ -6,7 +6,7 @@ public partial class ParticleSetting : UnityEngine.MonoBehaviour
     public UnityEngine.Vector3 PositionOffset;
     public bool RandomRotation;
     public UnityEngine.GameObject SpawnEnd;
-    private float timetemp;
+    private float spawnTime;
 
     public ParticleSetting()
     {
@@ -19,7 +19,7 @@ public partial class ParticleSetting : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        timetemp = UnityEngine.Time.time;
+        spawnTime = UnityEngine.Time.time;
         this.gameObject.transform.position = this.gameObject.transform.position + PositionOffset;
         if (RandomRotation)
         {
@@ -42,7 +42,7 @@ public partial class ParticleSetting : UnityEngine.MonoBehaviour
     {
         // Destroy completes at the end of the frame, so the light line below still runs on the
         // expiring frame.
-        if (!(UnityEngine.Time.time <= timetemp + LifeTime))
+        if (!(UnityEngine.Time.time <= spawnTime + LifeTime))
         {
             if (SpawnEnd)
             {

@@ -51,10 +51,10 @@ public class ScoreManager : MonoBehaviour {
     /// Formats seconds as mm:ss with each part zero-padded to two digits: 125 gives "02:05" and 754
     /// gives "12:34". Minutes are not capped, so 6000 gives "100:00".
     /// </summary>
-    public string GetTimeString(int timeTkn) { 
+    public string GetTimeString(int seconds) { 
 
-        int gameMinutes = timeTkn / 60;
-        int gameSeconds = timeTkn % 60;
+        int gameMinutes = seconds / 60;
+        int gameSeconds = seconds % 60;
         if (gameSeconds < 10 && gameMinutes < 10)
         {
             timeString = "0" + gameMinutes.ToString() + ":" + "0" + gameSeconds.ToString();

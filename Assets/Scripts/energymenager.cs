@@ -4,7 +4,7 @@ public class energymenager : MonoBehaviour
 {
     private static energymenager instance;
     public int playerenergy;
-    int i;
+    int deathLatch;
 
     public static energymenager Instance
     {
@@ -28,11 +28,11 @@ public class energymenager : MonoBehaviour
     }
     void Update()
     {
-        // i is a once-only latch, so the death sound, kill update and game over fire one time, not
+        // deathLatch is set once, so the death sound, kill update and game over fire one time, not
         // every frame.
-        if (playerenergy <= 0  && i!=1)
+        if (playerenergy <= 0  && deathLatch!=1)
         {
-            i = 1;
+            deathLatch = 1;
            
             Debug.Log("best kills");
             SoundManager.Instance.Death();

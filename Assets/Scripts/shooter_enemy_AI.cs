@@ -5,7 +5,7 @@ public class shooter_enemy_AI : MonoBehaviour {
 	 public float Timestep;
 	 public float timer;
 	
-	int i = 0;
+	int state = 0;
 		// Use this for initialization
 		void Start () {
 			anim = gameObject.GetComponent<Animator>();
@@ -17,10 +17,10 @@ public class shooter_enemy_AI : MonoBehaviour {
 		// Cycles EnemState through 0 to 5, one step every Timestep seconds.
 		if (timer < 0) {
 			timer = Timestep;
-			anim.SetInteger ("EnemState", i);
-			i ++;
-			if (i == 6) {
-				i = 0;
+			anim.SetInteger ("EnemState", state);
+			state ++;
+			if (state == 6) {
+				state = 0;
 			}
 		}
 		timer -= Time.deltaTime;
