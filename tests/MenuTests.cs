@@ -16,7 +16,7 @@ public class MenuTests : GameTest
 
 	int Ads => Regex.Matches(Output.ToString(), "Advertisement: an ad is shown").Count;
 
-	// M1
+	// Start-up
 	[Fact]
 	public void CanvasIsCopiedOnceAndOutlivesSceneLoads()
 	{
@@ -42,7 +42,7 @@ public class MenuTests : GameTest
 		Assert.Equal(S.GAME, State);
 	}
 
-	// M2
+	// Level locks
 	[Theory]
 	[InlineData(1)]
 	[InlineData(2)]
@@ -63,7 +63,7 @@ public class MenuTests : GameTest
 			Assert.Equal(n > lockLevel, Part("unLock" + n).activeSelf);
 	}
 
-	// M3
+	// Missions
 	[Fact]
 	public void EachMissionButtonLoadsItsMissionInGame()
 	{
@@ -95,7 +95,7 @@ public class MenuTests : GameTest
 		Assert.All(parts, part => Assert.False(Part(part).activeSelf));
 	}
 
-	// M4
+	// How to play and options
 	[Fact]
 	public void HowToPlayAndControlOptions()
 	{
@@ -121,7 +121,7 @@ public class MenuTests : GameTest
 		Assert.True(Gui.TiltButton.activeSelf && !Gui.TouchButton.activeSelf);
 	}
 
-	// M5
+	// Weapons store
 	[Theory]
 	[InlineData(0)]
 	[InlineData(1)]
@@ -171,7 +171,7 @@ public class MenuTests : GameTest
 		Assert.False(Part(name + "Success").activeSelf || Part(name + "Fail").activeSelf);
 	}
 
-	// M6
+	// Pause and resume
 	[Fact]
 	public void PauseMutesAndShowsAnAdResumeRestoresSound()
 	{
@@ -192,7 +192,7 @@ public class MenuTests : GameTest
 		Assert.All(SoundManager.Instance.m1, s => Assert.Equal(0.3f, s.volume));
 	}
 
-	// M7
+	// Back key
 	[Theory]
 	[InlineData(S.MENU, S.QUIT, 0)]
 	[InlineData(S.QUIT, S.MENU, 0)]
@@ -219,7 +219,7 @@ public class MenuTests : GameTest
 		Assert.Equal(scene, Application.loadedLevel);
 	}
 
-	// M8
+	// End screens
 	[Theory]
 	[InlineData(1, "GameOver", S.MISSIONFAILED, "MissionFailed1Coins", "missionFailedObject", 4)]
 	[InlineData(2, "GameOver", S.MISSIONFAILED2, "MissionFailed2Coins", "missionFailed2Object", 4)]
@@ -244,7 +244,7 @@ public class MenuTests : GameTest
 		Assert.Equal(1, Ads);
 	}
 
-	// M9
+	// Replay and leave
 	[Fact]
 	public void RestartReloadsTheMissionInGame()
 	{
@@ -316,7 +316,7 @@ public class MenuTests : GameTest
 		Assert.True(Host.Quit);
 	}
 
-	// M10
+	// Ads, links, share
 	[Fact]
 	public void AdsLinksAndShareWithTheClick()
 	{
@@ -334,7 +334,7 @@ public class MenuTests : GameTest
 		Assert.True(click.isPlaying);
 	}
 
-	// M11
+	// Score
 	[Fact]
 	public void CoinsStartAt100AndChangeScoreIsSavedAsCoins()
 	{

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using static Scenes;
 
-/// <summary>Movers and effects (jobs F1 to F4), built into the menu scene that holds the canvas.</summary>
+/// <summary>Movers and effects, built into the menu scene that holds the canvas.</summary>
 public class MoverTests : GameTest
 {
 	public MoverTests() => Host.Load(1);
