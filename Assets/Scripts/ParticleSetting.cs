@@ -23,17 +23,14 @@ public partial class ParticleSetting : UnityEngine.MonoBehaviour
         this.gameObject.transform.position = this.gameObject.transform.position + PositionOffset;
         if (RandomRotation)
         {
-            float randomX = UnityEngine.Random.rotation.x;
             UnityEngine.Quaternion rotationX = this.gameObject.transform.rotation;
-            rotationX.x = randomX;
+            rotationX.x = UnityEngine.Random.rotation.x;
             this.gameObject.transform.rotation = rotationX;
-            float randomY = UnityEngine.Random.rotation.y;
             UnityEngine.Quaternion rotationY = this.gameObject.transform.rotation;
-            rotationY.y = randomY;
+            rotationY.y = UnityEngine.Random.rotation.y;
             this.gameObject.transform.rotation = rotationY;
-            float randomZ = UnityEngine.Random.rotation.z;
             UnityEngine.Quaternion rotationZ = this.gameObject.transform.rotation;
-            rotationZ.z = randomZ;
+            rotationZ.z = UnityEngine.Random.rotation.z;
             this.gameObject.transform.rotation = rotationZ;
         }
     }
