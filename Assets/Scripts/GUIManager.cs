@@ -151,7 +151,7 @@ public class GUIManager : MonoBehaviour {
 	}
 
 
-	#region BUTTON COMMNDS
+	#region BUTTON COMMANDS
 	public void NoAds()
 	{
 	}
