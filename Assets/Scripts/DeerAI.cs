@@ -52,7 +52,7 @@ public class DeerAI : MonoBehaviour {
 	public float smooth = 2F;
 	public float speed;
 	public float Timer;
-	private Vector3 targetDir;
+	private Vector3 targetPoint;
 	public float timestep=5;
 	public float gravity = 20.0f;
 
@@ -137,53 +137,53 @@ public class DeerAI : MonoBehaviour {
 				// Shot deer without the attack flag loop e, f, g, h, i, j and back to e. Only an
 				// attack deer heads for k.
 				if (pE && !attack)  {
-					targetDir = pointe.transform.position;
+					targetPoint = pointe.transform.position;
 					
-					Quaternion _lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+					Quaternion _lookRotation = Quaternion.LookRotation (targetPoint - transform.position, Vector3.up);
 					transform.rotation = Quaternion.Slerp (transform.rotation, _lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards (this.transform.position, pointe.transform.position, Time.deltaTime * speed);
 				}
 				if (pF && !attack)  {
-					targetDir = pointf.transform.position;          
+					targetPoint = pointf.transform.position;          
 					
-					Quaternion _lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+					Quaternion _lookRotation = Quaternion.LookRotation (targetPoint - transform.position, Vector3.up);
 					transform.rotation = Quaternion.Slerp (transform.rotation, _lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards (this.transform.position, pointf.transform.position, Time.deltaTime * speed);
 				}
 				if (pG && !attack)  {				
-					targetDir = pointg.transform.position;
+					targetPoint = pointg.transform.position;
 					
-					Quaternion _lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+					Quaternion _lookRotation = Quaternion.LookRotation (targetPoint - transform.position, Vector3.up);
 					transform.rotation = Quaternion.Slerp (transform.rotation, _lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards (this.transform.position, pointg.transform.position, Time.deltaTime * speed);						
 				}	
 				if (pH && !attack)  				
 					
 				{				
-					targetDir = pointh.transform.position;					
-					Quaternion _lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+					targetPoint = pointh.transform.position;					
+					Quaternion _lookRotation = Quaternion.LookRotation (targetPoint - transform.position, Vector3.up);
 					transform.rotation = Quaternion.Slerp (transform.rotation, _lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards (this.transform.position, pointh.transform.position, Time.deltaTime * speed);						
 				}	
 				if (pI && !attack)  {			
 					
-					targetDir = pointi.transform.position;			
-					Quaternion _lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+					targetPoint = pointi.transform.position;			
+					Quaternion _lookRotation = Quaternion.LookRotation (targetPoint - transform.position, Vector3.up);
 					transform.rotation = Quaternion.Slerp (transform.rotation, _lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards (this.transform.position, pointi.transform.position, Time.deltaTime * speed);						
 				}	
 				if (pJ && !attack) 
 				{			
 					
-					targetDir = pointj.transform.position;			
-					Quaternion _lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+					targetPoint = pointj.transform.position;			
+					Quaternion _lookRotation = Quaternion.LookRotation (targetPoint - transform.position, Vector3.up);
 					transform.rotation = Quaternion.Slerp (transform.rotation, _lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards (this.transform.position, pointj.transform.position, Time.deltaTime * speed);						
 				}	
 				if (pK && attack)
 				{
-					targetDir = pointk.transform.position;			
-					Quaternion _lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+					targetPoint = pointk.transform.position;			
+					Quaternion _lookRotation = Quaternion.LookRotation (targetPoint - transform.position, Vector3.up);
 					transform.rotation = Quaternion.Slerp (transform.rotation, _lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards (this.transform.position, pointk.transform.position, Time.deltaTime * speed);						
 				}
@@ -304,26 +304,26 @@ public class DeerAI : MonoBehaviour {
 		{
 			
 			if (pA) {			
-				targetDir = pointa.transform.position;				
-				Quaternion _lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+				targetPoint = pointa.transform.position;				
+				Quaternion _lookRotation = Quaternion.LookRotation (targetPoint - transform.position, Vector3.up);
 				transform.rotation = Quaternion.Slerp (transform.rotation, _lookRotation, Time.deltaTime * smooth);
 				transform.position = Vector3.MoveTowards (this.transform.position, pointa.transform.position,Time.deltaTime * speed);
 			}
 			else if (pB) {
-				targetDir = pointb.transform.position;                    
-				Quaternion _lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+				targetPoint = pointb.transform.position;                    
+				Quaternion _lookRotation = Quaternion.LookRotation (targetPoint - transform.position, Vector3.up);
 				transform.rotation = Quaternion.Slerp (transform.rotation, _lookRotation, Time.deltaTime * smooth);
 				transform.position = Vector3.MoveTowards (this.transform.position, pointb.transform.position,Time.deltaTime * speed);
 			}
 			else if (pC) {
-				targetDir = pointc.transform.position;                    
-				Quaternion _lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+				targetPoint = pointc.transform.position;                    
+				Quaternion _lookRotation = Quaternion.LookRotation (targetPoint - transform.position, Vector3.up);
 				transform.rotation = Quaternion.Slerp (transform.rotation, _lookRotation, Time.deltaTime * smooth);
 				transform.position = Vector3.MoveTowards (this.transform.position, pointc.transform.position,Time.deltaTime * speed);
 			}
 			else if (pD) {
-				targetDir = pointd.transform.position;				
-				Quaternion _lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+				targetPoint = pointd.transform.position;				
+				Quaternion _lookRotation = Quaternion.LookRotation (targetPoint - transform.position, Vector3.up);
 				transform.rotation = Quaternion.Slerp (transform.rotation, _lookRotation, Time.deltaTime * smooth);
 				transform.position = Vector3.MoveTowards (this.transform.position, pointd.transform.position,Time.deltaTime * speed);
 			}

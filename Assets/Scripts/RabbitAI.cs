@@ -45,7 +45,7 @@ public class RabbitAI : MonoBehaviour {
 	public bool notMove = false;
 	public bool notTimer = false;
 	public bool moveTowrds;
-	private Vector3 targetDir;
+	private Vector3 targetPoint;
 	public float gameTimer;
 	public bool gameOverBool; 
 	public bool deadDeer;
@@ -118,46 +118,46 @@ public class RabbitAI : MonoBehaviour {
 				iswalking = false;
 				anim.SetInteger ( "RabbitState", 2 );
 				if((pE)&&(!attack) ){
-					targetDir = pointe.transform.position ;
-					Quaternion lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+					targetPoint = pointe.transform.position ;
+					Quaternion lookRotation = Quaternion.LookRotation (targetPoint - transform.position, Vector3.up);
 					transform.rotation = Quaternion.Slerp (transform.rotation, lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards (transform.position, pointe.transform.position, Time.deltaTime * speed);
 				}
 				if((pF)&&(!attack) ){
-					targetDir = pointf.transform.position ;
-					Quaternion lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+					targetPoint = pointf.transform.position ;
+					Quaternion lookRotation = Quaternion.LookRotation (targetPoint - transform.position, Vector3.up);
 					transform.rotation = Quaternion.Slerp (transform.rotation, lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards (transform.position, pointf.transform.position, Time.deltaTime * speed);
 				}
 				if((pG)&&(!attack) ){
-					targetDir = pointg.transform.position ;
-					Quaternion lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+					targetPoint = pointg.transform.position ;
+					Quaternion lookRotation = Quaternion.LookRotation (targetPoint - transform.position, Vector3.up);
 					transform.rotation = Quaternion.Slerp (transform.rotation, lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards (transform.position, pointg.transform.position, Time.deltaTime * speed);
 				}
 				if((pH)&&(!attack) ){
-					targetDir = pointh.transform.position ;
-					Quaternion lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+					targetPoint = pointh.transform.position ;
+					Quaternion lookRotation = Quaternion.LookRotation (targetPoint - transform.position, Vector3.up);
 					transform.rotation = Quaternion.Slerp (transform.rotation, lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards (transform.position, pointh.transform.position, Time.deltaTime * speed);
 				}
 				if((pI)&&(!attack) ){
-					targetDir = pointi.transform.position ;
-					Quaternion lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+					targetPoint = pointi.transform.position ;
+					Quaternion lookRotation = Quaternion.LookRotation (targetPoint - transform.position, Vector3.up);
 					transform.rotation = Quaternion.Slerp (transform.rotation, lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards (transform.position, pointi.transform.position, Time.deltaTime * speed);
 				}
 				if((pJ)&&(!attack) ){
-					targetDir = pointj.transform.position ;
-					Quaternion lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+					targetPoint = pointj.transform.position ;
+					Quaternion lookRotation = Quaternion.LookRotation (targetPoint - transform.position, Vector3.up);
 					transform.rotation = Quaternion.Slerp (transform.rotation, lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards (transform.position, pointj.transform.position, Time.deltaTime * speed);
 				}
 				// K is followed only while attack is set. Reaching K clears every flag, which
 				// stops all flee movement.
 				if((pK)&&(attack) ){
-					targetDir = pointk.transform.position ;
-					Quaternion lookRotation = Quaternion.LookRotation (targetDir - transform.position, Vector3.up);
+					targetPoint = pointk.transform.position ;
+					Quaternion lookRotation = Quaternion.LookRotation (targetPoint - transform.position, Vector3.up);
 					transform.rotation = Quaternion.Slerp (transform.rotation, lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards (transform.position, pointk.transform.position, Time.deltaTime * speed);
 				}
@@ -281,27 +281,27 @@ public class RabbitAI : MonoBehaviour {
 			if (iswalking && !deadDeer) {
 				if (pA) {
 
-					targetDir = pointa.transform.position;
-					Quaternion lookRotation = Quaternion.LookRotation(targetDir - transform.position, Vector3.up);
+					targetPoint = pointa.transform.position;
+					Quaternion lookRotation = Quaternion.LookRotation(targetPoint - transform.position, Vector3.up);
 					transform.rotation = Quaternion.Slerp(transform.rotation, lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards(transform.position, pointa.transform.position, Time.deltaTime * speed);
 				} else if (pB) {
 					//Check target position
-					targetDir = pointb.transform.position;
-					Quaternion lookRotation = Quaternion.LookRotation(targetDir - transform.position, Vector3.up);
+					targetPoint = pointb.transform.position;
+					Quaternion lookRotation = Quaternion.LookRotation(targetPoint - transform.position, Vector3.up);
 					transform.rotation = Quaternion.Slerp(transform.rotation, lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards(transform.position, pointb.transform.position, Time.deltaTime * speed);
 
 				} else if (pC) {
 					
-					targetDir = pointc.transform.position;
-					Quaternion lookRotation = Quaternion.LookRotation(targetDir - transform.position, Vector3.up);
+					targetPoint = pointc.transform.position;
+					Quaternion lookRotation = Quaternion.LookRotation(targetPoint - transform.position, Vector3.up);
 					transform.rotation = Quaternion.Slerp(transform.rotation, lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards(transform.position, pointc.transform.position, Time.deltaTime * speed);
 
 				} else if (pD) {
-					targetDir = pointd.transform.position;
-					Quaternion lookRotation = Quaternion.LookRotation(targetDir - transform.position, Vector3.up);
+					targetPoint = pointd.transform.position;
+					Quaternion lookRotation = Quaternion.LookRotation(targetPoint - transform.position, Vector3.up);
 					transform.rotation = Quaternion.Slerp(transform.rotation, lookRotation, Time.deltaTime * smooth);
 					transform.position = Vector3.MoveTowards(transform.position, pointd.transform.position, Time.deltaTime * speed);
 				}
@@ -319,14 +319,14 @@ public class RabbitAI : MonoBehaviour {
 						Timer = timestep;
 
 
-						int i = UnityEngine.Random.Range(1,3);
-						if (Timer == timestep && isRunning == false && i == 1 ) {
+						int pose = UnityEngine.Random.Range(1,3);
+						if (Timer == timestep && isRunning == false && pose == 1 ) {
 							anim.SetInteger("RabbitState",4);
 							iswalking = false;
 							Debug.Log ("walking stop");
 							Invoke("walkingtrue", 5.0f);
 						}
-						else if (Timer == timestep && isRunning == false && i == 2) {
+						else if (Timer == timestep && isRunning == false && pose == 2) {
 							anim.SetInteger("RabbitState",0);
 							iswalking = false;
 							Debug.Log ("walking stop");
@@ -345,14 +345,14 @@ public class RabbitAI : MonoBehaviour {
 						Timer = timestep;
 						
 						
-						int i = UnityEngine.Random.Range(1,3);
-						if (Timer == timestep && isRunning == false && i == 1 ) {
+						int pose = UnityEngine.Random.Range(1,3);
+						if (Timer == timestep && isRunning == false && pose == 1 ) {
 							anim.SetInteger("RabbitState",0);
 							iswalking = false;
 							Debug.Log ("walking stop");
 							Invoke("walkingtrue", 5.0f);
 						}
-						else if (Timer == timestep && isRunning == false && i == 2) {
+						else if (Timer == timestep && isRunning == false && pose == 2) {
 							anim.SetInteger("RabbitState",4);
 							iswalking = false;
 							Debug.Log ("walking stop");
@@ -370,14 +370,14 @@ public class RabbitAI : MonoBehaviour {
 						Timer = timestep;
 						
 						
-						int i = UnityEngine.Random.Range(1,3);
-						if (Timer == timestep && isRunning == false && i == 1 ) {
+						int pose = UnityEngine.Random.Range(1,3);
+						if (Timer == timestep && isRunning == false && pose == 1 ) {
 							anim.SetInteger("RabbitState",4);
 							iswalking = false;
 							Debug.Log ("walking stop");
 							Invoke("walkingtrue", 5.0f);
 						}
-						else if (Timer == timestep && isRunning == false && i == 2) {
+						else if (Timer == timestep && isRunning == false && pose == 2) {
 							anim.SetInteger("RabbitState",0);
 							iswalking = false;
 							Debug.Log ("walking stop");
@@ -394,14 +394,14 @@ public class RabbitAI : MonoBehaviour {
 						pC = false;
 						pD = false;
 
-						int i = UnityEngine.Random.Range(1,3);
-						if (Timer == timestep && isRunning == false && i == 1 ) {
+						int pose = UnityEngine.Random.Range(1,3);
+						if (Timer == timestep && isRunning == false && pose == 1 ) {
 							anim.SetInteger("RabbitState",0);
 							iswalking = false;
 							Debug.Log ("walking stop");
 							Invoke("walkingtrue", 5.0f);
 						}
-						else if (Timer == timestep && isRunning == false && i == 2) {
+						else if (Timer == timestep && isRunning == false && pose == 2) {
 							anim.SetInteger("RabbitState",4);
 							iswalking = false;
 							Debug.Log ("walking stop");
