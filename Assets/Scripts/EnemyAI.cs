@@ -229,7 +229,7 @@ public class EnemyAI : MonoBehaviour {
 
     void BulletPos(){
 
-		 sparks.transform.parent.parent.transform.LookAt (player.transform.position);
+		 sparks.transform.parent.parent.LookAt (player.transform.position);
 		gameObject.transform.LookAt (player.transform.position);
 	}
 
@@ -252,7 +252,7 @@ public class EnemyAI : MonoBehaviour {
         shootingtimer = shootingtimestep;
         gameObject.transform.LookAt(player.transform.position);
        
-		sparks.transform.parent.parent.transform.LookAt (player.transform.position);
+		sparks.transform.parent.parent.LookAt (player.transform.position);
 
 		Invoke("BulletPos",0.2f);
         Invoke("BulletPos",2f);

@@ -133,12 +133,12 @@ public class ShooterAI : MonoBehaviour {
 
     void BulletPos()
     {
-        sparks.transform.parent.parent.transform.LookAt(Camera.main.transform.position);
+        sparks.transform.parent.parent.LookAt(Camera.main.transform.position);
     }
 
 	public void alertenemy(){
         sparks.SetActive(true);
-        sparks.transform.parent.parent.transform.LookAt(Camera.main.transform.position);
+        sparks.transform.parent.parent.LookAt(Camera.main.transform.position);
         Debug.Log("this enemy is  allerted");
         reacheddestination = true;
 
